@@ -31,7 +31,7 @@ namespace TestRunner
         }
 
         /// <summary>
-        /// The state of the Open and Close commands is decided by the controller.
+        /// The state of the bound commands is decided by the controller.
         /// </summary>
         private void CommandBinding_CanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
@@ -40,7 +40,7 @@ namespace TestRunner
         }
 
         /// <summary>
-        /// Open and Close are both handled by the controller, which receives the routed command and
+        /// Every bound command is handled by the controller, which receives the routed command and
         /// its parameter.
         /// </summary>
         private void CommandBinding_Executed(object sender, ExecutedRoutedEventArgs e)

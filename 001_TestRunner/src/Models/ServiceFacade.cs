@@ -68,12 +68,13 @@ namespace TestRunner.Models
         #region Public Methods
 
         /// <summary>
-        /// Appends the drive's top-level folders and test files to its Children. It does not clear
-        /// them first, so a second call duplicates entries. A listing error is not shown on the
-        /// drive.
+        /// Fills the drive's Children with its top-level folders and test files. It clears them
+        /// first, so loading a drive again does not duplicate entries. A listing error is not shown
+        /// on the drive.
         /// </summary>
         public static void InitializeDrive(Drive driveModel)
         {
+            driveModel.Children.Clear();
             Directory directory = GetDirectoryByName(driveModel.Name);
             if (directory != null)
             {

@@ -364,7 +364,7 @@ namespace TestRunner.ViewModel
                 }
                 else
                 {
-                    ResultsFile = RootProjectFolder + "\\Results\\" + resultFileName + ".aiiresult";
+                    ResultsFile = (string.IsNullOrWhiteSpace(RootProjectFolder) ? Path.GetDirectoryName(fullPath) : RootProjectFolder) + "\\Results\\" + resultFileName + ".aiiresult";
                 }
                 IsResultLinkEnabled = true;
 
