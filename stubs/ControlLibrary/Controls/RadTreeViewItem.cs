@@ -58,11 +58,6 @@ namespace Telerik.Windows.Controls
             return new RadTreeViewItem();
         }
 
-        protected override bool IsItemItsOwnContainerOverride(object item)
-        {
-            return item is RadTreeViewItem;
-        }
-
         protected override void PrepareContainerForItemOverride(DependencyObject element, object item)
         {
             base.PrepareContainerForItemOverride(element, item);
