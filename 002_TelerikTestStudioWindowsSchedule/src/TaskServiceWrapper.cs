@@ -9,10 +9,10 @@ namespace Telerik.TestStudio.Windows.Scheduler.Common
     {
         public void ScheduleTask(string machineName, string exeName, string domain = "", string username = "", string password = "")
         {
-            try
+            // A failure to connect or register is thrown to the caller, and the connection is
+            // released either way.
+            using (TaskService taskService = new TaskService(machineName, username, domain, password))
             {
-                TaskService taskService = new TaskService(machineName, username, domain, password);
-
                 TaskDefinition td = taskService.NewTask();
 
                 td.RegistrationInfo.Description = "Telerik TestList Run Action";
@@ -26,9 +26,6 @@ namespace Telerik.TestStudio.Windows.Scheduler.Common
                 td.Actions.Add(execAction);
 
                 taskService.RootFolder.RegisterTaskDefinition("Telerik Test Studio run once task", td);
-            }
-            catch (Exception)
-            {
             }
         }
 

@@ -13,7 +13,10 @@ namespace TestRunner.Tests
 
         public void Dispose()
         {
-            System.IO.Directory.Delete(_target, true);
+            if (System.IO.Directory.Exists(_target))
+            {
+                System.IO.Directory.Delete(_target, true);
+            }
         }
 
         [Fact]
@@ -46,6 +49,14 @@ namespace TestRunner.Tests
             Assert.Contains(@"$sourcePath = 'C:\O''Brien'", script);
             Assert.Contains("&$AOT list=$tsList" + System.Environment.NewLine, script);
             Assert.DoesNotContain("out=", script);
+        }
+
+        [Fact]
+        public void ScheduleTask_MachineNotReachable_Throws()
+        {
+            var wrapper = new TaskServiceWrapper();
+
+            Assert.ThrowsAny<System.Exception>(() => wrapper.ScheduleTask("no-such-machine.invalid", @"C:\Temp\TaskRun.bat", "LAB", "user", "secret"));
         }
     }
 }

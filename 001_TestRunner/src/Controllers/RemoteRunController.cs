@@ -103,19 +103,30 @@ namespace TestRunner.Controllers
         {
             var schedulerWrapper = new TaskServiceWrapper();
 
-            // ScheduleTask receives the path that DeployBatFile returns, so deployment has to come
-            // first.
-            var fileFullName = schedulerWrapper.DeployBatFile(_viewModel.ProjectSourceFolder, 
-                _viewModel.DestinationRootFolder, 
-                _viewModel.RunnerBinPath, 
-                _viewModel.SelectedTestList, 
-                _viewModel.ResultOutFolder);
-            schedulerWrapper.ScheduleTask(_viewModel.MachineName, 
-                fileFullName, 
-                _viewModel.DomainName, 
-                _viewModel.Username, 
-                _viewModel.Password);
-
+            try
+            {
+                // ScheduleTask receives the path that DeployBatFile returns, so deployment has to
+                // come first.
+                var fileFullName = schedulerWrapper.DeployBatFile(_viewModel.ProjectSourceFolder, 
+                    _viewModel.DestinationRootFolder, 
+                    _viewModel.RunnerBinPath, 
+                    _viewModel.SelectedTestList, 
+                    _viewModel.ResultOutFolder);
+                schedulerWrapper.ScheduleTask(_viewModel.MachineName, 
+                    fileFullName, 
+                    _viewModel.DomainName, 
+                    _viewModel.Username, 
+                    _viewModel.Password);
+            }
+            catch (Exception ex)
+            {
+                // An unreachable share, wrong credentials or missing rights are reported, since
+                // no task was scheduled.
+                MessageBox.Show(ex.Message, 
+                    "Error", 
+                    MessageBoxButton.OK, 
+                    MessageBoxImage.Hand);
+            }
         }
         #endregion
     }

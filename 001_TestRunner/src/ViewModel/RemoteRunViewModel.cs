@@ -176,6 +176,9 @@ namespace TestRunner.ViewModel
                                                                          new Action(
                                                                              () =>
                                                                                  {
+                                                                                     // Cleared again here, so a second load that started
+                                                                                     // before this one ran does not add the lists twice.
+                                                                                     TestLists.Clear();
                                                                                      foreach (var list in lists)
                                                                                      {
                                                                                          TestLists.Add(Path.GetFileNameWithoutExtension(list));

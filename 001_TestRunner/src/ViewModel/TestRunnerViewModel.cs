@@ -236,8 +236,7 @@ namespace TestRunner.ViewModel
         #region Command Methods
 
         /// <summary>
-        /// Runs on the calling thread, so the window stays blocked until the runner exits plus
-        /// about four seconds of pauses.
+        /// Runs on the calling thread, so the window stays blocked until the runner exits.
         /// </summary>
         public void ExecuteTest(object parameter)
         {
@@ -320,21 +319,10 @@ namespace TestRunner.ViewModel
 
             process.StartInfo = procStartInfo;
             process.Start();
-            // Give it time to populate the process correctly
-            System.Threading.Thread.Sleep(2000);
 
-            // Blocks until a process named ArtOfTest.Runner exits. If none is found after the
-            // delay, execution continues without waiting.
-            Process AttProc = System.Diagnostics.Process.GetProcesses()
-                .Where(p => p.ProcessName == "ArtOfTest.Runner")
-                .FirstOrDefault();
-            if (AttProc != null)
-            {
-                AttProc.WaitForExit();
-            }
-
-            // ExitCode throws if the started process has not exited yet, hence the second pause.
-            System.Threading.Thread.Sleep(2000);
+            // Blocks until the started runner exits, so its ExitCode can be read; another runner
+            // instance that is already running is not waited for.
+            process.WaitForExit();
             int exitCode = process.ExitCode;
 
             // Close releases the process handle, so exitCode must be read before this line.
@@ -405,7 +393,8 @@ namespace TestRunner.ViewModel
 
         /// <summary>
         /// Opens ResultsFile with the program the shell associates with its extension, then waits
-        /// until that program accepts input.
+        /// until that program accepts input. When the shell hands the file to a viewer that is
+        /// already running, no new process starts and there is nothing to wait for.
         /// </summary>
         public void OpenResultFile()
         {
@@ -415,8 +404,10 @@ namespace TestRunner.ViewModel
                 FileName = ResultsFile
             };
 
-            proc.Start();
-            proc.WaitForInputIdle();
+            if (proc.Start())
+            {
+                proc.WaitForInputIdle();
+            }
         }
 
         /// <summary>
