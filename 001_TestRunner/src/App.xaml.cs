@@ -18,11 +18,11 @@ namespace TestRunner
             // Telerik assemblies that normal probing cannot find are loaded from the Lib folder
             // beside the executable.
             AppDomain.CurrentDomain.AssemblyResolve +=
-                (x,y) =>
+                (sender, args) =>
                 {
-                    if (y.Name.Contains("Telerik.Windows"))
+                    if (args.Name.Contains("Telerik.Windows"))
                     {
-                        var assemblyNameParts = y.Name.Split(',');
+                        var assemblyNameParts = args.Name.Split(',');
 
                         // Returning null for satellite resource requests lets resource lookup fall
                         // back to the neutral resources instead of failing.

@@ -33,36 +33,36 @@ namespace Telerik.TestStudio.Windows.Scheduler.Common
         {
             var guid = Guid.NewGuid().ToString().Replace("-",string.Empty);
             var outFolder = Path.Combine(targetPath, guid);
-            var batBuilder = new StringBuilder();
-            batBuilder.AppendLine("# --------------------> Declarations start");
-            batBuilder.AppendLine("# ArtOfTestRunner path");
-            batBuilder.AppendLine(string.Format("$AOT = {0}", QuotePowerShell(runnerPath)));
-            batBuilder.AppendLine();
-            batBuilder.AppendLine("#ProjectRoot folder");
-            batBuilder.AppendLine(string.Format("$projectRoot = {0}", QuotePowerShell(outFolder)));
-            batBuilder.AppendLine();
-            batBuilder.AppendLine(string.Format("$tsList = $projectRoot+{0}", QuotePowerShell("\\" + Path.Combine("TestLists", testListName + ".aiilist"))));
-            batBuilder.AppendLine();
-            batBuilder.AppendLine("# Copy from project source to destination folder");
-            batBuilder.AppendLine(string.Format("$sourcePath = {0}", QuotePowerShell(sourcePath)));
-            batBuilder.AppendLine(string.Format("$destinationPath = {0}", QuotePowerShell(outFolder)));
-            batBuilder.AppendLine("Copy-Item $sourcePath -Destination $destinationPath -Force -Recurse");
-            batBuilder.AppendLine();
+            var scriptBuilder = new StringBuilder();
+            scriptBuilder.AppendLine("# --------------------> Declarations start");
+            scriptBuilder.AppendLine("# ArtOfTestRunner path");
+            scriptBuilder.AppendLine(string.Format("$AOT = {0}", QuotePowerShell(runnerPath)));
+            scriptBuilder.AppendLine();
+            scriptBuilder.AppendLine("#ProjectRoot folder");
+            scriptBuilder.AppendLine(string.Format("$projectRoot = {0}", QuotePowerShell(outFolder)));
+            scriptBuilder.AppendLine();
+            scriptBuilder.AppendLine(string.Format("$tsList = $projectRoot+{0}", QuotePowerShell("\\" + Path.Combine("TestLists", testListName + ".aiilist"))));
+            scriptBuilder.AppendLine();
+            scriptBuilder.AppendLine("# Copy from project source to destination folder");
+            scriptBuilder.AppendLine(string.Format("$sourcePath = {0}", QuotePowerShell(sourcePath)));
+            scriptBuilder.AppendLine(string.Format("$destinationPath = {0}", QuotePowerShell(outFolder)));
+            scriptBuilder.AppendLine("Copy-Item $sourcePath -Destination $destinationPath -Force -Recurse");
+            scriptBuilder.AppendLine();
 
             if (string.IsNullOrEmpty(resultOutFolder))
             {
-                batBuilder.AppendLine("&$AOT list=$tsList");
+                scriptBuilder.AppendLine("&$AOT list=$tsList");
             }
             else
             {
-                batBuilder.AppendLine("&$AOT list=$tsList out=" + QuotePowerShell(resultOutFolder));
+                scriptBuilder.AppendLine("&$AOT list=$tsList out=" + QuotePowerShell(resultOutFolder));
             }
 
             Directory.CreateDirectory(targetPath);
-            var powerScriptFilePath = Path.Combine(targetPath, "TaskScript" + guid + ".ps1");
-            File.WriteAllText(powerScriptFilePath, batBuilder.ToString());
+            var scriptFilePath = Path.Combine(targetPath, "TaskScript" + guid + ".ps1");
+            File.WriteAllText(scriptFilePath, scriptBuilder.ToString());
 
-            var commandToWrite = string.Format("@powershell -command \"&{0}\"", QuotePowerShell(powerScriptFilePath));
+            var commandToWrite = string.Format("@powershell -command \"&{0}\"", QuotePowerShell(scriptFilePath));
             var batchFilePath = Path.Combine(targetPath, "TaskRun" + guid + ".bat");
             File.WriteAllText(batchFilePath, commandToWrite);
 

@@ -84,9 +84,9 @@ namespace TestRunner.Controllers
                 }
                 // The project folder check above must pass before the destination folder is
                 // tested.
-                bool done = Directory.Exists(_viewModel.DestinationRootFolder);
+                bool exists = Directory.Exists(_viewModel.DestinationRootFolder);
                 MessageBox.Show("Destination Root Folder state: " +
-                                (done ? "Ok" : "Does not exist!"));
+                                (exists ? "Ok" : "Does not exist!"));
             }
             catch(Exception ex)
             {

@@ -16,7 +16,7 @@ namespace TestRunner.ViewModel
         private string _projectSourceFolder;
         private string _machineName;
         private readonly ObservableCollection<string> _testLists = new ObservableCollection<string>();
-        private string _runnerPath;
+        private string _runnerBinPath;
         private string _domainName;
         private string _username;
         private string _password;
@@ -99,11 +99,11 @@ namespace TestRunner.ViewModel
         {
             get
             {
-                return _runnerPath;
+                return _runnerBinPath;
             }
             set
             {
-                _runnerPath = value;
+                _runnerBinPath = value;
                 OnPropertyChanged("RunnerBinPath");
             }
         }

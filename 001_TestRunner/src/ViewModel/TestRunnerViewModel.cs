@@ -254,10 +254,10 @@ namespace TestRunner.ViewModel
             var result = string.Empty;
 
             var fileName = Path.GetFileNameWithoutExtension(fullPath);
-            var TimeStamp = DateTime.Now.ToFileTimeUtc().ToString();
+            var timeStamp = DateTime.Now.ToFileTimeUtc().ToString();
             // The tick count keeps repeated runs apart, for example "Login 133512345678901234" for
             // Login.tstest.
-            var resultFileName = (fileName + " " + TimeStamp);
+            var resultFileName = (fileName + " " + timeStamp);
 
             var binPath = BinPath;
 
