@@ -37,9 +37,7 @@ namespace TestRunner
                         // Version=..." maps to Lib\Telerik.Windows.Controls.dll.
                         var assemblyPath = path + "\\Lib\\" + assemblyNameParts[0] + ".dll";
 
-                        var assembly = Assembly.LoadFrom(assemblyPath);
-
-                        return assembly;
+                        return Assembly.LoadFrom(assemblyPath);
                     }
 
                     return null;

@@ -135,7 +135,7 @@ namespace TestRunner.ViewModel
         #endregion
 
         /// <summary>
-        /// sets the variabile with filename
+        /// sets the variable with filename
         /// </summary>
         public void BrowseForFile()
         {

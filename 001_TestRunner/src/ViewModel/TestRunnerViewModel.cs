@@ -156,7 +156,7 @@ namespace TestRunner.ViewModel
         {
             get
             {
-                var drivesViewModel = new System.Collections.ObjectModel.ObservableCollection<DriveViewModel>();
+                var drivesViewModel = new ObservableCollection<DriveViewModel>();
 
                 foreach (var drive in ServiceFacade.Instance.Drives)
                 {
@@ -348,7 +348,7 @@ namespace TestRunner.ViewModel
                 // The link target reuses the result base name with .aiiresult appended.
                 if (!string.IsNullOrWhiteSpace(OutputResultsFolder))
                 {
-                    ResultsFile = OutputResultsFolder + "\\" + resultFileName + ".aiiresult"; ;
+                    ResultsFile = OutputResultsFolder + "\\" + resultFileName + ".aiiresult";
                 }
                 else
                 {
@@ -493,7 +493,7 @@ namespace TestRunner.ViewModel
         /// </summary>
         public static bool IsFile(RadTreeViewItemPreparedEventArgs args)
         {
-            var viewModel = ((System.Windows.FrameworkElement)args.PreparedItem).DataContext;
+            var viewModel = args.PreparedItem.DataContext;
             return viewModel is FileViewModel;
         }
 
